@@ -81,7 +81,6 @@ public class GCManager {
 	
 	private static void OnGCScoreReportedEventHandler(int ResultCode, long score, string leaderboardID, string playerID) {
 		Debug.Log("GC C# OnGCScoreReportedEventHandler");
-		TriggerScoreReported(ResultCode, score, leaderboardID, playerID);
 		// Clearing the event after use means each report needs its own ReportScoreToGameCenter
 		// call to listen again.
 		OnGCScoreReported = null;
@@ -99,7 +98,6 @@ public class GCManager {
 	
 	private static void OnGCAchievementSubmittedEventHandler(int ResultCode, int percentCompleted, string achievementID, string playerID) {
 		Debug.Log("GC C# OnGCAchievementSubmittedEventHandler");
-		TriggerAchievementSubmitted(ResultCode, percentCompleted, achievementID, playerID);
 		OnGCAchievementSubmitted = null;
 	}
 	
@@ -129,7 +127,6 @@ public class GCManager {
 		else
 			Debug.LogWarning("OnLeaderboardViewFinished is null, continuing ...");
 		
-		TriggerLeaderboardViewFinished();
 		// Clearing the event after use means each close notification needs a fresh
 		// LaunchLeaderboard call.
 		OnGCLeaderboardViewFinished = null;
@@ -154,7 +151,6 @@ public class GCManager {
 		else
 			Debug.LogWarning("OnAchievementViewFinished is null, continuing ...");
 		
-		TriggerAchievementViewFinished();
 		OnGCAchievementViewFinished = null;
 	}
 	
